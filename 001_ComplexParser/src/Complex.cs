@@ -359,6 +359,11 @@ namespace ComplexParser
 			return ToString(FormatFlags.ReIm | FormatFlags.Name | FormatFlags.MinWidth, "", "");
 		}
 
+		public string ToString(FormatFlags flags)
+		{
+			return ToString(flags, "", "");
+		}
+
 		public virtual string ToString(FormatFlags flags, string format, string sep)
 		{
 			string format2;
@@ -574,6 +579,8 @@ namespace ComplexParser
 					return new Complex(z.Abs, 0);
 				case "Angle":
 					return new Complex(Math.Atan2(z.Im, z.Re), 0);
+				case "Ln":
+					return Complex.Ln(z);
 				case "ASin":
 					return Complex.ASin(z);
 				case "ACos":

@@ -21,7 +21,13 @@ namespace ComplexParser
         /// FullEComplex is FullComplex plus Comment. Neither includes Real or MinWidth.
         /// </summary>
         FullEComplex = ReIm | Polar | Prefix | Name | Unit | Formula | Comment,
-        MinWidth = 256
+        MinWidth = 256,
+        Rectangular = ReIm,
+        RealFormat = ReIm,
+        EngFormat = Prefix,
+        ShowName = Name,
+        MinKAsK = MinWidth,
+        ColFormat = Unit
     }
 
     public class FormatedValue

@@ -513,7 +513,8 @@ namespace KirchhoffGauss
 						string s = strs[0].Trim();
 						
 						Complex x;
-						if(Complex.TryParse(strs[1], out x))
+						// name;magnitude;phase as Save writes it, or name;value
+						if(Complex.TryParse(strs.Length > 2 ? strs[1] + ";" + strs[2] : strs[1], out x))
 						{
 							parameters.AddElement(s, x.Re, x.Im);
 						}
@@ -604,7 +605,7 @@ namespace KirchhoffGauss
 						
 						case "dcmode": 
 							ok = strs.Length == 2 && int.TryParse(strs[1], out f);
-							if(ok) { dcMode = f == 1; checkBoxDCMode.Checked = dcMode; Complex.RealValues = dcMode; }
+							if(ok) { dcMode = f == 1; checkBoxDCMode.CheckedChanged -= new EventHandler(checkBoxRealValues_CheckedChanged); checkBoxDCMode.Checked = dcMode; checkBoxDCMode.CheckedChanged += new EventHandler(checkBoxRealValues_CheckedChanged); Complex.RealValues = dcMode; }
 						break;
 						
 						case "solutionnames":
@@ -829,7 +830,7 @@ namespace KirchhoffGauss
 				
 				if(commentLines.Count == 0) commentLines.Add("# "+fileName);
 				
-				for(int i = 1; i < commentLines.Count; i++) sw.WriteLine(commentLines[i]);
+				for(int i = 0; i < commentLines.Count; i++) sw.WriteLine(commentLines[i]);
 				// Written in the 1.1 layout, which ReadVersion11 reads back.
 				sw.WriteLine("FileVersion;1.1");
 				sw.WriteLine("AdmittanceMode;{0:d}", admittanceMode ? 1 : 0);
@@ -1033,7 +1034,7 @@ namespace KirchhoffGauss
 					{
 						parser.Formula = s;
 						z = parser.Eval();
-						if(parser.ResultCode != ParserResult.OK)
+						if(parser.ResultCode != ParserResult.Ok)
 						{
 							sb.AppendFormat("Zelle {0:d},{1:d} : {2}\n\r", i, k, parser.ErrorText);
 						}

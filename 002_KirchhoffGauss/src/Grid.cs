@@ -130,7 +130,7 @@ namespace KirchhoffGauss
                 grid[j - 1, i - 1].Value = value;
         }
 
-        public void Create(int n, int m, bool init)
+        public void Create(int n, int m, bool init = false)
         {
             this.n = n;
             this.m = m;
