@@ -10,8 +10,9 @@ namespace ComplexParser
 	{
 		private static string operatorAndBracketChars = "{}[]()^~|*/+-=";
 		/// <summary>
-		/// The order sets binary precedence (lower index binds looser) and must stay parallel to
-		/// operations; unaryOperators must stay parallel to unaryOperations.
+		/// The order sets binary precedence in pairs ("-" and "+" bind loosest, then "*" and "/",
+		/// then "|") and must stay parallel to operations; unaryOperators must stay parallel to
+		/// unaryOperations.
 		/// </summary>
 		private static string[] operators = { "-", "+", "*", "/", "|" }; // Operatoren, die 2 Argumente haben
 		private static string[] unaryOperators = { "-", "+", "~" }; // Operatoren, die 1 Argument haben
@@ -387,12 +388,11 @@ namespace ComplexParser
 							throw new ParserException("Mis-matched parentheses in expression");
 						case TokenType.BinaryOperator:
 							var opId1 = Array.IndexOf(operators, token);
-							var opId2 = operatorStack.Count > 0 ? Array.IndexOf(operators, operatorStack.Peek()) : -1;
-							// Compares the incoming operator's index in operators with that of the
-							// operator on top when it arrives. If the top ranks higher, pending
-							// operators are reduced while two operands remain. In "a+b*c-d", both
-							// '*' and '+' are applied when '-' arrives.
-							while (operatorStack.Count > 0 && operandStack.Count > 1 && opId1 < opId2)
+							// While the operator on top ranks as high as the incoming one or higher
+							// (index / 2), it is applied, as long as two operands remain, so one rank
+							// goes left to right: "a-b+c" is (a-b)+c. In "a+b*c-d", both '*' and '+'
+							// are applied when '-' arrives.
+							while (operatorStack.Count > 0 && operandStack.Count > 1 && Array.IndexOf(operators, operatorStack.Peek()) >= opId1 - opId1 % 2)
 							{
 								var opStr = operatorStack.Pop();
 								var opId3 = Array.IndexOf(operators, opStr);
