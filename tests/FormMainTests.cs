@@ -258,6 +258,21 @@ namespace KirchhoffGauss.Tests
 		}
 
 		[Fact]
+		public void OpenAnAdmittanceFileOfVersion12KeepsItsNames()
+		{
+			var path = WriteFile("y.khg", "FileVersion;1.2\nn;2\nAdmittanceMode;1\nSolutionNames;Ua;Ub;r.S.\nEquations\n" +
+				"Y1+Y2; -Y2; I1\n-Y2; Y2+Y3; 0\nVariables\nZ1;100\nZ2;100\nZ3;100\nI1;1\n");
+			using (new Modal { FileName = path })
+				Run("mnuItemOpen_Click");
+			Assert.True(Get<CheckBox>("checkBoxAdmittanceMode").Checked);
+			Assert.Equal(new[] { "Ua", "Ub", "r.S." }, Get<DataGridView>("gridA").Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+			Run("btnParseFormulas_Click");
+			Run("btnSolve_Click");
+			Assert.Equal("Ua", Solution(1).Name);
+			Assert.Equal(200.0 / 3, Solution(1).Re, 9);
+		}
+
+		[Fact]
 		public void OpenRejectsFilesOfUnknownStructure()
 		{
 			foreach (var text in new[] { "# only\nFileVersion;2.0\n", "FileVersion;1.1\nAdmittanceMode;0\nSymmetricMatrix;0\nDCMode;0\nfour\n", "FileVersion;1.2\nEquations\n" })

@@ -595,7 +595,7 @@ namespace KirchhoffGauss
 					{
 						case "admittancemode": 
 							ok = strs.Length == 2 && int.TryParse(strs[1], out f);
-							if(ok) { admittanceMode = f==1; checkBoxAdmittanceMode.Checked = admittanceMode; }
+							if(ok) { admittanceMode = f==1; checkBoxAdmittanceMode.CheckedChanged -= new EventHandler(checkBoxAdmittanceMode_CheckedChanged); checkBoxAdmittanceMode.Checked = admittanceMode; checkBoxAdmittanceMode.CheckedChanged += new EventHandler(checkBoxAdmittanceMode_CheckedChanged); }
 						break;
 	
 						case "symmetricmatrix": 
