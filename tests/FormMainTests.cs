@@ -25,6 +25,16 @@ namespace KirchhoffGauss.Tests
 			SetParameter("U1", "10");
 		}
 
+		/// <summary>Runs a menu handler whose file dialog is answered with fileName; returns the messages shown.</summary>
+		System.Collections.Generic.List<string> Choose(string handler, string fileName)
+		{
+			using (var modal = new Modal { FileName = fileName })
+			{
+				Run(handler);
+				return modal.Messages;
+			}
+		}
+
 		Complex Solution(int i)
 		{
 			return Get<ComplexEquation>("cEquationMatrix").Solution(i);
@@ -240,11 +250,7 @@ namespace KirchhoffGauss.Tests
 		{
 			var path = WriteFile("dc.khg", "# three meshes\nFileVersion;1.2\nn;3\nDCMode;1\nSolutionNames;Ia;Ib;Ic;r.S.\nEquations\n" +
 				"R1+R2; -R2; 0; U1\n-R2; R2+R3+R4; -R4; 0\n0; -R4; R4+R5; 0\nVariables\nR1;100\nR2;100\nR3;100\nR4;100\nR5;100\nU1;10;0\n");
-			using (var modal = new Modal { FileName = path })
-			{
-				Run("mnuItemOpen_Click");
-				Assert.Empty(modal.Messages);
-			}
+			Assert.Empty(Choose("mnuItemOpen_Click", path));
 			Assert.True(Get<CheckBox>("checkBoxDCMode").Checked);
 			Assert.Equal(3, Get<NumericUpDown>("spinNumber").Value);
 			Assert.Equal("Ib", Get<DataGridView>("gridAVar").Columns[1].HeaderText);
@@ -262,8 +268,7 @@ namespace KirchhoffGauss.Tests
 		{
 			var path = WriteFile("y.khg", "FileVersion;1.2\nn;2\nAdmittanceMode;1\nSolutionNames;Ua;Ub;r.S.\nEquations\n" +
 				"Y1+Y2; -Y2; I1\n-Y2; Y2+Y3; 0\nVariables\nZ1;100\nZ2;100\nZ3;100\nI1;1\n");
-			using (new Modal { FileName = path })
-				Run("mnuItemOpen_Click");
+			Choose("mnuItemOpen_Click", path);
 			Assert.True(Get<CheckBox>("checkBoxAdmittanceMode").Checked);
 			Assert.Equal(new[] { "Ua", "Ub", "r.S." }, Get<DataGridView>("gridA").Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
 			Run("btnParseFormulas_Click");
@@ -277,12 +282,9 @@ namespace KirchhoffGauss.Tests
 		{
 			foreach (var text in new[] { "# only\nFileVersion;2.0\n", "FileVersion;1.1\nAdmittanceMode;0\nSymmetricMatrix;0\nDCMode;0\nfour\n", "FileVersion;1.2\nEquations\n" })
 			{
-				using (var modal = new Modal { FileName = WriteFile("bad.khg", text) })
-				{
-					Run("mnuItemOpen_Click");
-					Assert.StartsWith("Error during reading data values from file!: ", Assert.Single(modal.Messages));
-					if (text.Contains("2.0")) Assert.Contains("The structure of the file is not correct!", modal.Messages[0]);
-				}
+				var message = Assert.Single(Choose("mnuItemOpen_Click", WriteFile("bad.khg", text)));
+				Assert.StartsWith("Error during reading data values from file!: ", message);
+				if (text.Contains("2.0")) Assert.Contains("The structure of the file is not correct!", message);
 			}
 		}
 
@@ -291,20 +293,17 @@ namespace KirchhoffGauss.Tests
 		{
 			var path = WriteFile("in.khg", "# first\n# second\nFileVersion;1.1\nAdmittanceMode;0\nSymmetricMatrix;1\nDCMode;0\n2\nI1; I2; r.S.\n" +
 				"Z1+R2; -R2; U1\n-R2; R2+Z3; 0\n4\nR2;100\nU1;10;90\nZ1;14.142;45\nZ3;5\n");
-			using (new Modal { FileName = path })
-				Run("mnuItemOpen_Click");
+			Choose("mnuItemOpen_Click", path);
 			Assert.Equal(10, Get<ValueList>("parameters")["U1"].Im, 9);
 			Assert.True(Get<CheckBox>("checkBoxSymmetric").Checked);
 
 			var saved = Path.Combine(dir, "out.khg");
-			using (new Modal { FileName = saved })
-				Run("mnuItemSave_Click");
+			Choose("mnuItemSave_Click", saved);
 			var lines = File.ReadAllLines(saved);
 			Assert.Equal(new[] { "# first", "# second", "FileVersion;1.1", "AdmittanceMode;0", "SymmetricMatrix;1", "DCMode;0", "2", "I1; I2; r.S.", "Z1+R2; -R2; U1" }, lines.Take(9));
 
 			Run("menuItemNew_Click");
-			using (new Modal { FileName = saved })
-				Run("mnuItemOpen_Click");
+			Choose("mnuItemOpen_Click", saved);
 			var z1 = Get<ValueList>("parameters")["Z1"];
 			Assert.Equal(10, z1.Re, 3);
 			Assert.Equal(10, z1.Im, 3);
@@ -316,8 +315,7 @@ namespace KirchhoffGauss.Tests
 		public void SaveOfANewSystemWritesTheFileNameAsComment()
 		{
 			var saved = Path.Combine(dir, "new.khg");
-			using (new Modal { FileName = saved })
-				Run("mnuItemSave_Click");
+			Choose("mnuItemSave_Click", saved);
 			Assert.Equal("# new.khg", File.ReadLines(saved).First());
 		}
 
@@ -328,8 +326,7 @@ namespace KirchhoffGauss.Tests
 			Run("btnParseFormulas_Click");
 			Run("btnSolve_Click");
 			var export = Path.Combine(dir, "results.ac");
-			using (new Modal { FileName = export })
-				Run("mnuItemAcExport_Click");
+			Choose("mnuItemAcExport_Click", export);
 			Assert.Equal(new[] { "FileVersion;1.2", "Frequency;50", "ElementList;ReadOnly", "R1;100;0", "R2;200;0", "U1;10;0", "R3;300;0",
 				"Formulas", "I1 = 0.0454545;0", "I2 = 0.0181818;0", "DiagramData", "1;1", "Image", "" }, File.ReadAllLines(export));
 		}
@@ -348,24 +345,18 @@ namespace KirchhoffGauss.Tests
 		[Fact]
 		public void LoadImageShowsItInItsOwnWindow()
 		{
-			using (new Modal { FileName = WriteImage("a.png", Color.Red, 300) })
-				Run("mnuItemLoadImage_Click");
+			Choose("mnuItemLoadImage_Click", WriteImage("a.png", Color.Red, 300));
 			var window = Get<FormImage>("imageForm");
 			Assert.True(window.Visible);
 			Assert.Equal(300, window.CircuitImage.Width);
 
-			using (new Modal { FileName = WriteImage("b.png", Color.Blue, 400) })
-				Run("mnuItemLoadImage_Click");
+			Choose("mnuItemLoadImage_Click", WriteImage("b.png", Color.Blue, 400));
 			Assert.Same(window, Get<FormImage>("imageForm"));
 			Assert.Equal(400, window.CircuitImage.Width);
 
 			window.Close();
 			Assert.Null(Get<FormImage>("imageForm"));
-			using (var modal = new Modal { FileName = WriteFile("c.png", "no image") })
-			{
-				Run("mnuItemLoadImage_Click");
-				Assert.StartsWith("Error during loading image!", Assert.Single(modal.Messages));
-			}
+			Assert.StartsWith("Error during loading image!", Assert.Single(Choose("mnuItemLoadImage_Click", WriteFile("c.png", "no image"))));
 			Assert.Null(Get<FormImage>("imageForm"));
 		}
 
@@ -375,8 +366,7 @@ namespace KirchhoffGauss.Tests
 			EnterTwoMeshes();
 			Run("btnParseFormulas_Click");
 			Run("btnSolve_Click");
-			using (new Modal { FileName = WriteImage("wide.png", Color.Red, 600) })
-				Run("mnuItemLoadImage_Click");
+			Choose("mnuItemLoadImage_Click", WriteImage("wide.png", Color.Red, 600));
 
 			using (var page = new Bitmap(850, 1100))
 			using (var g = Graphics.FromImage(page))
