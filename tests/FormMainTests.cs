@@ -358,6 +358,16 @@ namespace KirchhoffGauss.Tests
 			Assert.Null(Get<FormImage>("imageForm"));
 			Assert.StartsWith("Error during loading image!", Assert.Single(Choose("mnuItemLoadImage_Click", WriteFile("c.png", "no image"))));
 			Assert.Null(Get<FormImage>("imageForm"));
+
+			// A failed load clears the field while its window stays open; closing that window then throws nothing.
+			Choose("mnuItemLoadImage_Click", WriteImage("d.png", Color.Red, 300));
+			window = Get<FormImage>("imageForm");
+			Choose("mnuItemLoadImage_Click", WriteFile("e.png", "no image"));
+			Assert.True(window.Visible);
+			window.Close();
+			Choose("mnuItemLoadImage_Click", WriteImage("f.png", Color.Blue, 500));
+			Assert.NotSame(window, Get<FormImage>("imageForm"));
+			Assert.True(Get<FormImage>("imageForm").Visible);
 		}
 
 		[Fact]

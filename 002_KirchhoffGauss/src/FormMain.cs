@@ -989,7 +989,7 @@ namespace KirchhoffGauss
 		
 		void imageForm_Disposed(object sender, EventArgs e)
 		{
-			imageForm.Disposed -= new EventHandler(imageForm_Disposed);
+			((Form)sender).Disposed -= new EventHandler(imageForm_Disposed);
 			// Cleared so that the next image load creates a new form.
 			imageForm = null;
 		}
