@@ -42,6 +42,7 @@ namespace KirchhoffGauss.Tests
 			Near(3, -4, Eval("Z2~"));
 			Near(50, 0, Eval("R1|R1"));
 			Near(-103, -4, Eval("-(R1+Z2)"));
+			Near(-200, 0, Eval("2*-R1"));
 			var u = Eval("U = Sqrt(R1) * 2j");
 			Assert.Equal("U", u.Name);
 			Near(0, 20, u);
@@ -56,6 +57,7 @@ namespace KirchhoffGauss.Tests
 			foreach (var c in new[] {
 				new[] { "R9+1", "Undefined variable \"R9\" !" },
 				new[] { "(1+R1", "Mis-matched parentheses" },
+				new[] { "(R1+)*2", "Error in sub expression" },
 				new[] { "R1+1)", "Mis-matched parentheses in expression" },
 				new[] { "Foo(2)", "\"Foo\" Function or operator expected!" },
 				new[] { "R1 2", "Undefined variable \"R12\"" },
@@ -118,7 +120,8 @@ namespace KirchhoffGauss.Tests
 			Near(3, 3, z);
 			Assert.True(Complex.TryParse("j", out z));
 			Near(0, 1, z);
-			Assert.False(Complex.TryParse("-j", out z));
+			Assert.True(Complex.TryParse("3-j", out z));
+			Near(3, -1, z);
 			Assert.True(Complex.TryParse("10;90", out z));
 			Near(0, 10, z);
 			Assert.False(Complex.TryParse("10;x", out z));

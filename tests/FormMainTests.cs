@@ -60,11 +60,16 @@ namespace KirchhoffGauss.Tests
 			var grid = Get<DataGridView>("gridAVar");
 			spin.UpButton();
 			Assert.Equal(new[] { "I1", "I2", "I3", "I4", "I5", "r.S." }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+			Assert.Equal("x6", grid.Columns[5].Name);
 			Assert.Equal(5, Get<DataGridView>("gridA").RowCount);
 			spin.DownButton();
 			spin.DownButton();
 			Assert.Equal(new[] { "I1", "I2", "I3", "r.S." }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
 			Assert.Equal(3, Get<DataGridView>("gridX").RowCount);
+
+			var single = new Grid(new DataGridView());
+			single.Create(1, 1);
+			single.DeleteRowAndColumn();
 		}
 
 		[Fact]
@@ -248,6 +253,10 @@ namespace KirchhoffGauss.Tests
 		[Fact]
 		public void OpenADCFileOfVersion12AndSolve()
 		{
+			// More equations than shown and fewer names than columns: the names are padded.
+			Assert.Empty(Choose("mnuItemOpen_Click", WriteFile("five.khg", "FileVersion;1.2\nn;5\nDCMode;1\nSolutionNames;Ia;Ib\nEquations\n")));
+			Assert.Equal(new[] { "Ia", "Ib", "x3", "x4", "x5", "x6" }, Get<DataGridView>("gridAVar").Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+
 			var path = WriteFile("dc.khg", "# three meshes\nFileVersion;1.2\nn;3\nDCMode;1\nSolutionNames;Ia;Ib;Ic;r.S.\nEquations\n" +
 				"R1+R2; -R2; 0; U1\n-R2; R2+R3+R4; -R4; 0\n0; -R4; R4+R5; 0\nVariables\nR1;100\nR2;100\nR3;100\nR4;100\nR5;100\nU1;10;0\n");
 			Assert.Empty(Choose("mnuItemOpen_Click", path));

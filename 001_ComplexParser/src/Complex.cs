@@ -528,12 +528,12 @@ namespace ComplexParser
 				index = strings[i].IndexOf('j');
 				if (index > -1)
 				{
-					// A bare "j" means 1·j; otherwise 'j' is removed and the rest must be a
-					// number, e.g. "-4j" gives -4.
-					if (strings[i].Length > 1)
+					// A bare or signed "j" means ±1·j; otherwise 'j' is removed and the rest
+					// must be a number, e.g. "-4j" gives -4.
+					if (strings[i].TrimStart('+', '-').Length > 1)
 						strings[i] = strings[i].Remove(index, 1);
 					else
-						strings[i] = "1";
+						strings[i] = strings[i].Replace("j", "1");
 					// ret is combined with &=, so one bad piece fails the whole parse while z
 					// still receives the sums gathered so far.
 					ret &= Double.TryParse(strings[i], out val);

@@ -138,9 +138,9 @@ namespace ComplexParser
 			}
 			else if (IsOperator(token))
 			{
-				// An operator in first position is taken as a prefix. In last position only '~' is
-				// accepted; any other stays Undefined and fails as an invalid value in the second
-				// pass.
+				// An operator in first position is taken as a prefix, and so is '+' or '-' right
+				// after a binary operator, as in "a*-b". In last position only '~' is accepted; any
+				// other stays Undefined and fails as an invalid value in the second pass.
 				if (index == 1)
 					return TokenType.UnaryPreFixOperator;
 				else if (index == tokens.Count - 2)
@@ -152,6 +152,8 @@ namespace ComplexParser
 				}
 				else if (IsUnaryPostfixOperator(token))
 					return TokenType.UnaryPostFixOperator;
+				else if (IsUnaryPrefixOperator(token) && tokens[index - 1].Type == TokenType.BinaryOperator)
+					return TokenType.UnaryPreFixOperator;
 				else
 					return TokenType.BinaryOperator;
 			}
@@ -381,7 +383,7 @@ namespace ComplexParser
 							ParserResult resultCode;
 							var r = EvalSupExpression(subFormula, false, out resultCode);
 							operandStack.Push(r);
-							if (resultCode == ParserResult.Error)
+							if (resultCode != ParserResult.Ok)
 								throw new ParserException("Error in sub expression");
 							break;
 						case TokenType.BracketClose:

@@ -298,7 +298,7 @@ namespace KirchhoffGauss
 			Pen pen = new Pen(Color.Black, 1);
 			
 			// Print header
-			s = string.Format("{0} ({1})", "DC Circuit Analysis with Kirchhoff Equations", fileName);
+			s = string.Format("{0} ({1})", (Complex.RealValues ? "DC" : "AC") + " Circuit Analysis with Kirchhoff Equations", fileName);
 			g.DrawString(s, fnt, Brushes.Black, xm, ym); ym += fh;
 			
 			g.DrawLine(Pens.Black, xm, ym-hline, w-rm-lm, ym-hline);
@@ -564,6 +564,7 @@ namespace KirchhoffGauss
 				int f;
 				
 				line = sr.ReadLine();
+				commentLines.Clear();
 				
 				// lines starting with # are comment lines
 				while(line != null && line[0] == '#')
@@ -611,12 +612,12 @@ namespace KirchhoffGauss
 						case "solutionnames":
 						case "unkownnames":
 							for(int i = 1; i < strs.Length; i++) solutionNames.Add(strs[i].Trim());
-							for(int i = strs.Length; i < n; i++) solutionNames.Add("x"+i);
+							for(int i = strs.Length; i < n+2; i++) solutionNames.Add("x"+i);
 						break;
 						
 						case "equationnames":
 							for(int i = 1; i < strs.Length; i++) equationNames.Add(strs[i].Trim());
-							for(int i = strs.Length; i < n; i++) equationNames.Add(i.ToString());
+							for(int i = strs.Length; i <= n; i++) equationNames.Add(i.ToString());
 						break;
 						
 						case "imagefilename":
@@ -968,6 +969,7 @@ namespace KirchhoffGauss
 				imageFileName = openFileDialog.FileName;
 				try
 				{
+					Image oldImg = img;
 					img = Image.FromFile( imageFileName );
 					if(imageForm == null) 
 					{	
@@ -975,6 +977,8 @@ namespace KirchhoffGauss
 						imageForm.Disposed += new EventHandler(imageForm_Disposed);
 					}
 					imageForm.CircuitImage = img;
+					// The image shown before is replaced, so it is released with its file.
+					if(oldImg != null) oldImg.Dispose();
 					if(!imageForm.Visible) imageForm.Show();
 				}
 				catch(Exception ex)

@@ -220,7 +220,8 @@ namespace KirchhoffGauss
 
         public void ResetCellBackground(int i, int j)
         {
-            Color backColor = grid.DefaultCellStyle.BackColor;
+            // Empty lets the column's back colour show again, e.g. beige in the right-hand column.
+            Color backColor = Color.Empty;
             grid[j - 1, i - 1].Style.BackColor = backColor;
         }
 
@@ -231,7 +232,7 @@ namespace KirchhoffGauss
             // The old last column stops being the right-hand side and loses its colour.
             if (curCol > 0)
                 grid.Columns[curCol - 1].DefaultCellStyle.BackColor = Color.White;
-            DataGridViewTextBoxColumn clmn = CreateColumn(curCol);
+            DataGridViewTextBoxColumn clmn = CreateColumn(curCol + 1);
             clmn.DefaultCellStyle.BackColor = Color.Beige;
             grid.Columns.Add(clmn);
             m++;
@@ -261,7 +262,7 @@ namespace KirchhoffGauss
             grid.Columns.RemoveAt(curColumn - 1);
             n--;
 
-            int width = (grid.Width - 50) / m;
+            int width = (grid.Width - 50) / Math.Max(m, 1);
             for (int j = 0; j < m; j++)
                 grid.Columns[j].Width = width;
         }
