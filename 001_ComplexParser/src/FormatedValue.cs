@@ -21,13 +21,7 @@ namespace ComplexParser
         /// FullEComplex is FullComplex plus Comment. Neither includes Real or MinWidth.
         /// </summary>
         FullEComplex = ReIm | Polar | Prefix | Name | Unit | Formula | Comment,
-        MinWidth = 256,
-        Rectangular = ReIm,
-        RealFormat = ReIm,
-        EngFormat = Prefix,
-        ShowName = Name,
-        MinKAsK = MinWidth,
-        ColFormat = Unit
+        MinWidth = 256
     }
 
     public class FormatedValue

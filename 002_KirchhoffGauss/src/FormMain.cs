@@ -161,7 +161,7 @@ namespace KirchhoffGauss
 		
 		void UpdateEquationsAndSolution()
 		{
-			FormatFlags flags = FormatFlags.RealFormat | FormatFlags.MinKAsK | FormatFlags.EngFormat;
+			FormatFlags flags = FormatFlags.ReIm | FormatFlags.MinWidth | FormatFlags.Prefix;
 			
 			for(int i = 1; i <= n; i++) 
 				for(int k = 1; k <= n+1; k ++) 
@@ -183,7 +183,7 @@ namespace KirchhoffGauss
 				vectorX.SetValue(i, 1, solutionNames[i-1]);
 				cEquationMatrix.Solution(i).Name = solutionNames[i-1];
 				
-				flags = FormatFlags.RealFormat | FormatFlags.Polar | FormatFlags.MinKAsK | FormatFlags.ColFormat; 
+				flags = FormatFlags.ReIm | FormatFlags.Polar | FormatFlags.MinWidth | FormatFlags.Unit; 
 				string s = cEquationMatrix.Solution(i).ToString(flags, "", "");
 				vectorX.SetValue(i, 2, s);
 			}
@@ -198,7 +198,7 @@ namespace KirchhoffGauss
 			string[] names = parameters.GetNames();
 			Array.Sort(names);
 			
-			FormatFlags flags = dcMode ? FormatFlags.RealFormat | FormatFlags.MinKAsK : FormatFlags.Polar | FormatFlags.MinKAsK;
+			FormatFlags flags = dcMode ? FormatFlags.ReIm | FormatFlags.MinWidth : FormatFlags.Polar | FormatFlags.MinWidth;
 			
 			for(int i = 0; i < names.Length; i++)
 			{
@@ -354,7 +354,7 @@ namespace KirchhoffGauss
 			string[] names = parameters.GetNames();
 			Array.Sort(names);
 			
-			FormatFlags flags = FormatFlags.RealFormat | FormatFlags.MinKAsK | FormatFlags.ColFormat | FormatFlags.ShowName;
+			FormatFlags flags = FormatFlags.ReIm | FormatFlags.MinWidth | FormatFlags.Unit | FormatFlags.Name;
 			for(int i = 0; i < names.Length; i++)
 			{
 				s = parameters[names[i]].ToString(flags, "", "");
@@ -375,7 +375,7 @@ namespace KirchhoffGauss
 			ym += fh;
 			g.DrawLine(Pens.Black, xm, ym-hline, xm + fw, ym-hline);
 			
-			flags = FormatFlags.RealFormat | FormatFlags.MinKAsK;
+			flags = FormatFlags.ReIm | FormatFlags.MinWidth;
 			
 			for(int i = 1; i <= n; i++) 
 			{
@@ -391,7 +391,7 @@ namespace KirchhoffGauss
 			g.DrawLine(Pens.Black, xm, ym-hline, xm + fw, ym-hline);
 
 			// Print solution of the equation system
-			flags = FormatFlags.RealFormat | FormatFlags.Polar | FormatFlags.MinKAsK | FormatFlags.ColFormat | FormatFlags.ShowName;
+			flags = FormatFlags.ReIm | FormatFlags.Polar | FormatFlags.MinWidth | FormatFlags.Unit | FormatFlags.Name;
 			for(int i = 1; i <= n; i++)
 			{
 				s = cEquationMatrix.Solution(i).ToString(flags, "", "");
@@ -1065,7 +1065,7 @@ namespace KirchhoffGauss
 					string name = gridVariables[0, r].Value.ToString();
 					if(parameters.SetValue(name, x)) 
 					{
-						FormatFlags flags = dcMode ? FormatFlags.RealFormat | FormatFlags.MinKAsK : FormatFlags.Polar | FormatFlags.MinKAsK;
+						FormatFlags flags = dcMode ? FormatFlags.ReIm | FormatFlags.MinWidth : FormatFlags.Polar | FormatFlags.MinWidth;
 						gridVariables[1, r].Value = parameters[name].ToString(flags, "g5", "");
 						gridVariables.RefreshEdit();
 					}

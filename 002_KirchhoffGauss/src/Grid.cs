@@ -76,7 +76,7 @@ namespace KirchhoffGauss
 
             string text = e.FormattedValue.ToString();
             // Parsed numbers are stored back in rectangular form.
-            FormatFlags flags = FormatFlags.Rectangular;
+            FormatFlags flags = FormatFlags.ReIm;
             if (formulaCells)
             {
                 error = "Syntax error!";
