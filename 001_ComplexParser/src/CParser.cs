@@ -381,7 +381,7 @@ namespace ComplexParser
 							// increment steps past it.
 							var subFormula = GetSubExpression(ref tokenIndex);
 							ParserResult resultCode;
-							var r = EvalSupExpression(subFormula, false, out resultCode);
+							var r = EvalSubExpression(subFormula, false, out resultCode);
 							operandStack.Push(r);
 							if (resultCode != ParserResult.Ok)
 								throw new ParserException("Error in sub expression");
@@ -389,18 +389,18 @@ namespace ComplexParser
 						case TokenType.BracketClose:
 							throw new ParserException("Mis-matched parentheses in expression");
 						case TokenType.BinaryOperator:
-							var opId1 = Array.IndexOf(operators, token);
+							var opId = Array.IndexOf(operators, token);
 							// While the operator on top ranks as high as the incoming one or higher
 							// (index / 2), it is applied, as long as two operands remain, so one rank
 							// goes left to right: "a-b+c" is (a-b)+c. In "a+b*c-d", both '*' and '+'
 							// are applied when '-' arrives.
-							while (operatorStack.Count > 0 && operandStack.Count > 1 && Array.IndexOf(operators, operatorStack.Peek()) >= opId1 - opId1 % 2)
+							while (operatorStack.Count > 0 && operandStack.Count > 1 && Array.IndexOf(operators, operatorStack.Peek()) >= opId - opId % 2)
 							{
 								var opStr = operatorStack.Pop();
-								var opId3 = Array.IndexOf(operators, opStr);
+								var topId = Array.IndexOf(operators, opStr);
 								var arg2 = operandStack.Pop();
 								var arg1 = operandStack.Pop();
-								var retVal = operations[opId3](arg1, arg2);
+								var retVal = operations[topId](arg1, arg2);
 								operandStack.Push(retVal);
 							}
 							operatorStack.Push(token);
@@ -414,9 +414,9 @@ namespace ComplexParser
 							functionCount++;
 							break;
 						case TokenType.UnaryPostFixOperator:
-							var opId4 = Array.IndexOf(unaryOperators, token);
+							var unaryId = Array.IndexOf(unaryOperators, token);
 							var a = operandStack.Pop();
-							a = unaryOperations[opId4](a);
+							a = unaryOperations[unaryId](a);
 							operandStack.Push(a);
 							break;
 						case TokenType.Variable:
@@ -520,7 +520,7 @@ namespace ComplexParser
 			return sb.ToString();
 		}
 
-		private Complex EvalSupExpression(string expression, bool debugMode, out ParserResult resultCode)
+		private Complex EvalSubExpression(string expression, bool debugMode, out ParserResult resultCode)
 		{
 			// CParser(true) keeps the shared static lists, so names inside brackets resolve the
 			// same as outside.

@@ -275,10 +275,9 @@ namespace ComplexParser
 			var _1 = new Complex(1d, 0d);
 			var iJ = new Complex(0, 1);
 
-			var iZ = z;
 			var sqr = Sqrt(z * z - _1);
 
-			return -iJ * Ln(iZ + sqr);
+			return -iJ * Ln(z + sqr);
 		}
 
 		public static Complex ATan(Complex z)

@@ -230,7 +230,7 @@ namespace KirchhoffGauss
 					int nop = operands.Length;
 					for(int j = 0; j < nop; j++) 
 					{
-						int z;
+						int index;
 
 						string name = operands[j];
 						if(admittanceMode && name.Length > 0)
@@ -239,9 +239,9 @@ namespace KirchhoffGauss
 							// or X with the same suffix, e.g. Y3 -> Z3, G2 -> R2, B1 -> X1. The
 							// mapped name becomes a parameter of 1+j0, and the original name
 							// becomes a variable with formula "1/Z3".
-							if((z = "YGB".IndexOf(name[0])) > -1)
+							if((index = "YGB".IndexOf(name[0])) > -1)
 							{
-								string name1 = "ZRX"[z] + operands[j].Substring(1);
+								string name1 = "ZRX"[index] + operands[j].Substring(1);
 								parameters.AddElement(name1, 1.0, 0.0);
 								
 								Complex v = new Complex(0,0, operands[j]);

@@ -212,7 +212,7 @@ namespace KirchhoffGauss
                 grid.Columns[j].HeaderText = text[j];
         }
 
-        public void HeighlightCell(int i, int j)
+        public void HighlightCell(int i, int j)
         {
             // A cell's own style overrides its column's back colour.
             grid[j - 1, i - 1].Style.BackColor = Color.Red;
