@@ -230,8 +230,7 @@ namespace ComplexParser
 				{
 					if (sb.Length > 0)
 					{
-						var s = sb.ToString();
-						tokens.Add(new Token(s, TokenType.Variable));
+						tokens.Add(new Token(sb.ToString(), TokenType.Variable));
 						sb.Length = 0;
 					}
 					switch (c)
@@ -421,8 +420,7 @@ namespace ComplexParser
 							break;
 						case TokenType.Variable:
 						case TokenType.Value:
-							var val = value;
-							operandStack.Push(val);
+							operandStack.Push(value);
 							break;
 						default:
 							throw new ParserException(string.Format("Invalid token \"{0}\" !", token));
@@ -550,7 +548,7 @@ namespace ComplexParser
 					{
 						var s = sb.ToString();
 						if (Helper.IsValidName(s) && Array.IndexOf(functionNames, s) < 0)
-							sb1.AppendFormat("{0};", sb.ToString());
+							sb1.AppendFormat("{0};", s);
 						sb.Length = 0;
 					}
 				}

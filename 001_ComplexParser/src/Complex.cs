@@ -379,7 +379,7 @@ namespace ComplexParser
 			if (unit.Length == 0)
 				flags &= ~FormatFlags.Unit;
 
-			bool imIsNegative = im < 0 ? true : false;
+			bool imIsNegative = im < 0;
 
 			var reTmp = re;
 			// The size of the imaginary part is printed; its sign is shown by swapping '+' for '-'

@@ -62,10 +62,7 @@ namespace ComplexParser
             if (idx < 0)
                 return d;
             idx = idx * 3 - 12;
-            double d2 = Math.Pow(10, idx);
-            return d * d2;
-
-
+            return d * Math.Pow(10, idx);
         }
 
         public static string Format(double d, string unit)
@@ -125,16 +122,14 @@ namespace ComplexParser
         {
             var sb = new System.Text.StringBuilder();
             var list = new System.Collections.Generic.List<string>();
-            var f = formula;
-            for (int i = 0; i < f.Length; i++)
+            for (int i = 0; i < formula.Length; i++)
             {
-                char ch = f[i];
+                char ch = formula[i];
                 if ((@"*/+-=").IndexOf(ch) >= 0)
                 {
                     if (sb.Length > 0)
                     {
-                        string s = sb.ToString();
-                        list.Add(s);
+                        list.Add(sb.ToString());
                         sb.Length = 0;
                     }
 

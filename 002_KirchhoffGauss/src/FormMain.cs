@@ -227,8 +227,7 @@ namespace KirchhoffGauss
 				if(!Complex.TryParse(s, out x))
 				{
 					string[] operands = CParser.GetOperandsFromFormula(s);
-					int nop = operands.Length;
-					for(int j = 0; j < nop; j++) 
+					for(int j = 0; j < operands.Length; j++) 
 					{
 						int index;
 
@@ -252,7 +251,7 @@ namespace KirchhoffGauss
 							}
 						}
 						// Any other operand becomes a parameter with the default value 1+j0.
-						x = parameters.AddElement(new Complex(1.0, 0.0, name));
+						parameters.AddElement(new Complex(1.0, 0.0, name));
 					}
 				}
 			}
@@ -294,8 +293,6 @@ namespace KirchhoffGauss
 			float hline = 4;  // vertical space below line
 			
 			string s;
-			
-			Pen pen = new Pen(Color.Black, 1);
 			
 			// Print header
 			s = string.Format("{0} ({1})", (Complex.RealValues ? "DC" : "AC") + " Circuit Analysis with Kirchhoff Equations", fileName);
@@ -401,7 +398,6 @@ namespace KirchhoffGauss
 			textPrinted = true;
 			
 			fnt.Dispose();
-			pen.Dispose();
 		}
 		
 		void PrintImage(Graphics g, Image img, PointF point)
@@ -1030,7 +1026,7 @@ namespace KirchhoffGauss
 				{
 					string s = matrixAVar.GetValue(i, k);
 					
-					Complex z = new Complex(0.0, 0.0);
+					Complex z;
 				
 					// Numeric literals bypass the parser. On a parser error the cell still
 					// receives the parser result, and the error is collected for one message.

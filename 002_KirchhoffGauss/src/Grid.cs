@@ -171,10 +171,9 @@ namespace KirchhoffGauss
         DataGridViewTextBoxColumn CreateColumn(int j)
         {
             string name = String.Format("x{0:d}", j);
-            string head = String.Format("x{0:d}", j);
             return new DataGridViewTextBoxColumn()
             {
-                HeaderText = head,
+                HeaderText = name,
                 Name = name,
                 Width = 80,
                 DefaultCellStyle = { Alignment = DataGridViewContentAlignment.MiddleRight }
@@ -221,8 +220,7 @@ namespace KirchhoffGauss
         public void ResetCellBackground(int i, int j)
         {
             // Empty lets the column's back colour show again, e.g. beige in the right-hand column.
-            Color backColor = Color.Empty;
-            grid[j - 1, i - 1].Style.BackColor = backColor;
+            grid[j - 1, i - 1].Style.BackColor = Color.Empty;
         }
 
         //добавление строки и столбца
