@@ -86,6 +86,10 @@ namespace KirchhoffGauss.Tests
 			Assert.Equal("3 + j 4", ((string)grid[1, 3].Value).Trim());
 			Assert.True(Edit(grid, 2, 2, "Z4"));
 			Assert.True(Edit(grid, 4, 0, "U1"));
+
+			Run("menuItemNew_Click");
+			Assert.True(Edit(grid, 0, 1, "R5"));
+			Assert.Equal("0", grid[1, 0].Value);
 		}
 
 		[Fact]

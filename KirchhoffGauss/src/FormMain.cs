@@ -95,7 +95,9 @@ namespace KirchhoffGauss
 		
 		void CreateGrids(int n)
 		{
-			matrixAVar = new Grid(gridAVar);
+			// A Grid attaches its handlers to the DataGridView, so each one is made once and Create
+			// rebuilds it; the check box then sets the Grid that handles the edits.
+			if(matrixAVar == null) matrixAVar = new Grid(gridAVar);
 			// n equation rows and n+1 columns; the last column is the right-hand side.
 			matrixAVar.Create(n, n+1, true);
 			matrixAVar.SetColumnBackGround(n+1, Color.Beige);
@@ -110,7 +112,7 @@ namespace KirchhoffGauss
 
 			gridAVar.ReadOnly = false;
 			
-			matrixA = new Grid(gridA);
+			if(matrixA == null) matrixA = new Grid(gridA);
 			matrixA.Create(n, n+1, true);
 			matrixA.SetColumnBackGround(n+1, Color.Beige);
 			matrixA.SetColumnHeadersText(solutionNames.ToArray());
@@ -119,7 +121,7 @@ namespace KirchhoffGauss
 			
 			gridA.ReadOnly = true;
 			
-			vectorX = new Grid(gridX);	
+			if(vectorX == null) vectorX = new Grid(gridX);	
 			vectorX.Create(n, 2);
 			vectorX.SetColumnWidth(1, 40);
 			vectorX.SetColumnWidth(2, 220);
